@@ -117,7 +117,7 @@ namespace DrabeTra
             sql = "select Top " + startnum + " * from YX_News where YX_NewsSH=1";
             if (cla != 0)
             {
-                sql += "and YX_NewsClass=" + cla;
+                sql += " and YX_NewsClass=" + cla;
             }
             switch (s1)
             {
@@ -125,7 +125,7 @@ namespace DrabeTra
                     sql += " order by YX_Addtime,YX_ID desc";
                     break;
                 case 1:
-                    sql += "and YX_Stat3=1 order by YX_Addtime,YX_ID desc";
+                    sql += " and YX_Stat3=1 order by YX_Addtime,YX_ID desc";
                     break;
                 
             }
@@ -580,6 +580,7 @@ namespace DrabeTra
                     priceCookie = new HttpCookie("showpro");
                     priceCookie.Value = "0";
                     HttpContext.Current.Response.Cookies.Add(priceCookie);
+                    HttpContext.Current.Request.Cookies.Add(priceCookie);
                    sql1 = "0";
                 }
                 else
@@ -671,6 +672,7 @@ namespace DrabeTra
                     priceCookie = new HttpCookie("showpro");
                     priceCookie.Value = "0";
                     HttpContext.Current.Response.Cookies.Add(priceCookie);
+                    HttpContext.Current.Request.Cookies.Add(priceCookie);
                     sql1 = "0";
                 }
                 else
@@ -1123,7 +1125,7 @@ namespace DrabeTra
                                 sb = sb.Replace(str.Trim(), Hope_ClassSmall());
                                 break;
                             case "Hope_ShowSearch":
-                                sb = sb.Replace(str.Trim(), Hope_ShowSearch(Convert.ToInt32(tempid[0]), Convert.ToInt32(tempid[0])));
+                                sb = sb.Replace(str.Trim(), Hope_ShowSearch(Convert.ToInt32(tempid[0]), Convert.ToInt32(tempid[1])));
                                 break;
                             case "Hope_PageShowPro":
                                 sb = sb.Replace(str.Trim(), Hope_PageShowPro(Convert.ToInt32(tempid[0]), Convert.ToInt32(tempid[1]), Convert.ToInt32(tempid[2])));
@@ -2261,7 +2263,7 @@ namespace DrabeTra
                 sqlrd = sqlcmd.ExecuteReader();
                 while (sqlrd.Read())
                 {
-                    strbody = strbody + "<td><a href=" + sqlrd["YX_Logo"] + "><img alt=" + sqlrd["YX_WebName"] + " border=0 src='" + sqlrd["YX_Url"] + "' width=83 height=35></a>&nbsp;&nbsp;</td>";
+                    strbody = strbody + "<td><a href=" + sqlrd["YX_Url"] + "><img alt=" + sqlrd["YX_WebName"] + " border=0 src='" + sqlrd["YX_Logo"] + "' width=83 height=35></a>&nbsp;&nbsp;</td>";
                     if (i == 8)
                     {
                         strbody = strbody + "</tr><tr>";
