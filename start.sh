@@ -27,6 +27,7 @@ http {
         listen 127.0.0.1:$port;
         root $root;
         index Default.aspx;
+        charset utf-8;
         location /webedit/ { alias $here/stubs/webedit/; }
         location / {
             fastcgi_pass unix:$run/mono.sock;

@@ -106,8 +106,11 @@ namespace DrabeTra.Tests
 
         public void Dispose()
         {
-            site.Kill(true);
-            site.WaitForExit();
+            Process.Start("kill", site.Id.ToString()).WaitForExit();
+            if (!site.WaitForExit(10000))
+            {
+                site.Kill(true);
+            }
             Directory.Delete(Root, true);
         }
 
