@@ -44,8 +44,6 @@ namespace DrabeTra.Tests
             start.Environment["PORT"] = port.ToString();
             start.Environment["WEBROOT"] = Root;
             site = Process.Start(start);
-            site.OutputDataReceived += (s, e) => { };
-            site.ErrorDataReceived += (s, e) => { };
             site.BeginOutputReadLine();
             site.BeginErrorReadLine();
             for (int i = 0; Get("Default.aspx").Status != HttpStatusCode.OK; i++)
