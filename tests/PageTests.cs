@@ -114,5 +114,15 @@ namespace DrabeTra.Tests
             Assert.Contains("平板电脑", viewed);
             Assert.DoesNotContain("智能手表", viewed);
         }
+
+        [Fact]
+        public void CustomTagShowsItsOwnHtml_AndOneWithoutARowStaysAsWritten()
+        {
+            site.Page("UserTag.aspx", "{$Hope_User_Notice$}\n{$Hope_User_Missing$}");
+            string page = site.Get("UserTag.aspx").Body;
+            Assert.Contains("<p class=\"notice\">元旦全场包邮</p>", page);
+            Assert.DoesNotContain("{$Hope_User_Notice$}", page);
+            Assert.Contains("{$Hope_User_Missing$}", page);
+        }
     }
 }

@@ -25,3 +25,4 @@ INSERT INTO YX_UserInfo (YX_UserID, YX_LoginNum) VALUES (7, 1);
 INSERT INTO YX_ModCms (YX_ModCMSName, YX_ModCMSCode) VALUES ('{$Hope_Login$}', '<a href="Login.aspx">请登录</a>'), ('{$Hope_LoginOk$}', '欢迎 {$Hope_SiteUser$} {$Hope_SiteCart$}');
 CREATE TABLE YX_MobCms (YX_ID INTEGER PRIMARY KEY, YX_CMSContent TEXT);
 INSERT INTO YX_MobCms (YX_ID, YX_CMSContent) VALUES (1, '手机版首页');
+INSERT INTO YX_CMS (YX_CMS_Name, YX_CMS_Code) VALUES ('{$Hope_User_Notice$}', '<p class="notice">元旦全场包邮</p>');
