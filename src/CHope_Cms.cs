@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Data.OleDb;
 using System.IO;
+using Ganss.Xss;
 
 
 namespace DrabeTra
@@ -122,10 +123,10 @@ namespace DrabeTra
             switch (s1)
             {
                 case 0:
-                    sql += " order by YX_Addtime,YX_ID desc";
+                    sql += " order by YX_Addtime desc,YX_ID desc";
                     break;
                 case 1:
-                    sql += " and YX_Stat3=1 order by YX_Addtime,YX_ID desc";
+                    sql += " and YX_Stat3=1 order by YX_Addtime desc,YX_ID desc";
                     break;
                 
             }
@@ -200,10 +201,10 @@ namespace DrabeTra
             switch (s1)
             {
                 case 0:
-                    sql += " order by YX_Addtime,YX_ID desc";
+                    sql += " order by YX_Addtime desc,YX_ID desc";
                     break;
                 case 1:
-                    sql += " and YX_Stat3=1 order by YX_Addtime,YX_ID desc";
+                    sql += " and YX_Stat3=1 order by YX_Addtime desc,YX_ID desc";
                     break;               
             }
             if(s2==0)
@@ -252,6 +253,7 @@ namespace DrabeTra
                 startnum = 0;
             }
             str += Pager(startnum, count, row, wh);
+            Exsql.Close();
 
             return str;
 
@@ -718,7 +720,8 @@ namespace DrabeTra
                 num++;
             }
             Stemp.Append("</TBODY></TABLE>");
-            int count = ds.Tables["table"].Rows.Count;
+            OleDbCommand cmd = new OleDbCommand("select Count(*) from YX_Product where YX_ID in (" + ToIdList(sql1) + ")", Exsql.con);
+            int count = Convert.ToInt32(cmd.ExecuteScalar());
             if (startnum > count - 1)
             {
                 startnum = count - pernum - 1;
@@ -1026,10 +1029,10 @@ namespace DrabeTra
             {
                 while (sdr.Read())
                 {
-                    temp.Append("<TD><table width=100%><TR><TD height=22><IMG height=15 src=\"images/go.gif\" width=15><A title=\"" + sdr["YX_LyContent"].ToString() + "\"  style=\"COLOR: #444444; TEXT-DECORATION: none\"");
+                    temp.Append("<TD><table width=100%><TR><TD height=22><IMG height=15 src=\"images/go.gif\" width=15><A title=\"" + HttpUtility.HtmlEncode(sdr["YX_LyContent"].ToString()) + "\"  style=\"COLOR: #444444; TEXT-DECORATION: none\"");
                     temp.Append("href=\"YX_Vote.aspx\">");
                     
-                    temp.Append(newstr(sdr["YX_LyContent"].ToString(), fontnum) + "</A></TD></TR> ");
+                    temp.Append(new HtmlSanitizer().Sanitize(newstr(sdr["YX_LyContent"].ToString(), fontnum)) + "</A></TD></TR> ");
                     temp.Append("<TR><TD class=td_margin1 height=1><IMG height=1 src=\"images/x.gif\" width=197></TD></TR></table></TD>");
                     if (num % col == 0)
                     {
@@ -1056,7 +1059,7 @@ namespace DrabeTra
         /// <param name="temp">模板页</param>
         public string ReplaceHtmlTag(string temp)
         {
-            string patten1 = @"{#(.*)#}";
+            string patten1 = @"{#(.*?)#}";
             StringBuilder sb = new StringBuilder();
             sb.Append(temp);
             MatchCollection mc = Regex.Matches(sb.ToString(), patten1);
@@ -1353,7 +1356,7 @@ namespace DrabeTra
         public string GetUserTag(string Content1)
         {
             Exsql.Open();
-            string pattern = @"{\$Hope_User_+(.*)\$}";
+            string pattern = @"{\$Hope_User_+(.*?)\$}";
             string str = "";
             string str3 = "select * from YX_CMS";
             StringBuilder sb = new StringBuilder();
@@ -1640,11 +1643,11 @@ namespace DrabeTra
             }
             string str = "<br>";
 
-            str += "\n<script>function gono(str){window.location.href='?startnum='+str+'&" + Wname + "=" + HttpContext.Current.Request[Wname] + "';}</script>\n";
+            str += "\n<script>function gono(str){window.location.href='?startnum='+str+'&" + Wname + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request[Wname]) + "';}</script>\n";
             str = str + "<tr><td colspan=10>共有记录" + count + "条&nbsp;&nbsp;当前是第" + dqnum + "页&nbsp&nbsp;共有" + pagenum + "页";
             if (count > 0)
             {
-                str = str + "&nbsp;&nbsp;<a href='?startnum=0&" + Wname + "=" + HttpContext.Current.Request[Wname] + "'>首页</a>&nbsp;&nbsp;";
+                str = str + "&nbsp;&nbsp;<a href='?startnum=0&" + Wname + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request[Wname]) + "'>首页</a>&nbsp;&nbsp;";
             }
             else
             {
@@ -1652,7 +1655,7 @@ namespace DrabeTra
             }
             if (startnum - pernum >= 0)
             {
-                str = str + "<a href='?startnum=" + (startnum - pernum) + "&" + Wname + "=" + HttpContext.Current.Request[Wname] + "'>上一页</a>&nbsp;&nbsp;";
+                str = str + "<a href='?startnum=" + (startnum - pernum) + "&" + Wname + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request[Wname]) + "'>上一页</a>&nbsp;&nbsp;";
             }
             else
             {
@@ -1660,8 +1663,8 @@ namespace DrabeTra
             }
             if (startnum + pernum <= count - 1)
             {
-                str = str + "<a href='?startnum=" + (startnum + pernum) + "&" + Wname + "=" + HttpContext.Current.Request[Wname] + "'>下一页</a>&nbsp;&nbsp;";
-                str = str + "<a href='?startnum=" + pernum * (pagenum - 1) + "&" + Wname + "=" + HttpContext.Current.Request[Wname] + "'>尾页</a>&nbsp;&nbsp;";
+                str = str + "<a href='?startnum=" + (startnum + pernum) + "&" + Wname + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request[Wname]) + "'>下一页</a>&nbsp;&nbsp;";
+                str = str + "<a href='?startnum=" + pernum * (pagenum - 1) + "&" + Wname + "=" + HttpUtility.UrlEncode(HttpContext.Current.Request[Wname]) + "'>尾页</a>&nbsp;&nbsp;";
             }
             else
             {
@@ -1843,9 +1846,9 @@ namespace DrabeTra
                     string strSQL = "INSERT INTO YX_LY(YX_LyUser,YX_LyTitle,YX_LyContent,YX_LyEmail,YX_LyQQ,YX_LyTel,YX_LyAddr) VALUES(@YX_LyUser,@YX_LyTitle,@YX_LyContent,@YX_LyEmail,@YX_LyQQ,@YX_LyTel,@YX_LyAddr)";
                     OleDbCommand sqlcm = new OleDbCommand(strSQL, Exsql.con);
                     sqlcm.Parameters.Add(new OleDbParameter("@YX_LyUser", OleDbType.VarChar, 20));
-                    sqlcm.Parameters.Add(new OleDbParameter("@YX_LyTitle", OleDbType.VarChar, 20));
-                    sqlcm.Parameters.Add(new OleDbParameter("@YX_LyContent", OleDbType.VarChar, 500));
-                    sqlcm.Parameters.Add(new OleDbParameter("@YX_LyEmail", OleDbType.VarChar, 20));
+                    sqlcm.Parameters.Add(new OleDbParameter("@YX_LyTitle", OleDbType.VarChar, 50));
+                    sqlcm.Parameters.Add(new OleDbParameter("@YX_LyContent", OleDbType.VarChar, 2000));
+                    sqlcm.Parameters.Add(new OleDbParameter("@YX_LyEmail", OleDbType.VarChar, 30));
                     sqlcm.Parameters.Add(new OleDbParameter("@YX_LyQQ", OleDbType.VarChar, 30));
                     sqlcm.Parameters.Add(new OleDbParameter("@YX_LyEmail", OleDbType.VarChar, 50));
                     sqlcm.Parameters.Add(new OleDbParameter("@YX_LyAddr", OleDbType.VarChar, 50));
@@ -1892,7 +1895,7 @@ namespace DrabeTra
             Exsql.Close();
             foreach (System.Data.DataRow dr in ds.Tables["mess"].Rows)
             {
-                strbody = strbody + "<tr><td><table border=1 bordercolor=#FFFFFF cellpadding=0 cellspacing=0  width=100%><tr bgcolor=#4B6EB5><td height=25 width=100 bgcolor=#FFCB7D><font color=#000000>客户留言：</font></td><td width=650 align=left bgcolor=#FFCB7D><font color=#000000>[" + dr["YX_LyUser"].ToString() + "]</font>&nbsp;<font color=#000000>于&nbsp;" + dr["YX_LyTime"].ToString() + "&nbsp;的留言</font> <a href=\"#Vote\"> [我要留言]</a></td></tr><tr bgcolor=#F8F9F7><td height=25 width=100>主题：</td><td style='word-break:break-all' align=left><font color=#666666>" + dr["YX_LyTitle"].ToString() + "</font></td></tr><tr bgcolor=#FBFBFB><td width=100 height=25 >内容：</td><td style='word-break:break-all' align=left><font color=#666666>" + CutVarchar(dr["YX_LyContent"].ToString(), num) + "</font></td></tr><tr bgcolor=#F9F9F9><td style='word-break:break-all' colspan=2 align=right height=20><font color=#666666>Emial:<a href='mailto:" + dr["YX_LyEmail"].ToString() + "'>" + dr["YX_LyEmail"].ToString() + "</a>&nbsp;&nbsp;QQ:" + dr["YX_LyQQ"].ToString() + "&nbsp;&nbsp;Tel:" + dr["YX_LyTel"].ToString() + "&nbsp;&nbsp;联系地址:" + dr["YX_LyAddr"].ToString() + "</font>&nbsp;&nbsp;</td></tr><tr  bgcolor=#FBFBFB><td height=25 width=100>回复：<br>" + dr["YX_HFTime"].ToString() + "</td><td style='word-break:break-all' align=left> <font color=#FF9C00>" + dr["YX_HFContent"].ToString() + "</font></td></tr></table></td></tr> ";
+                strbody = strbody + "<tr><td><table border=1 bordercolor=#FFFFFF cellpadding=0 cellspacing=0  width=100%><tr bgcolor=#4B6EB5><td height=25 width=100 bgcolor=#FFCB7D><font color=#000000>客户留言：</font></td><td width=650 align=left bgcolor=#FFCB7D><font color=#000000>[" + HttpUtility.HtmlEncode(dr["YX_LyUser"].ToString()) + "]</font>&nbsp;<font color=#000000>于&nbsp;" + dr["YX_LyTime"].ToString() + "&nbsp;的留言</font> <a href=\"#Vote\"> [我要留言]</a></td></tr><tr bgcolor=#F8F9F7><td height=25 width=100>主题：</td><td style='word-break:break-all' align=left><font color=#666666>" + HttpUtility.HtmlEncode(dr["YX_LyTitle"].ToString()) + "</font></td></tr><tr bgcolor=#FBFBFB><td width=100 height=25 >内容：</td><td style='word-break:break-all' align=left><font color=#666666>" + new HtmlSanitizer().Sanitize(CutVarchar(dr["YX_LyContent"].ToString(), num)) + "</font></td></tr><tr bgcolor=#F9F9F9><td style='word-break:break-all' colspan=2 align=right height=20><font color=#666666>Emial:<a href='mailto:" + dr["YX_LyEmail"].ToString() + "'>" + dr["YX_LyEmail"].ToString() + "</a>&nbsp;&nbsp;QQ:" + dr["YX_LyQQ"].ToString() + "&nbsp;&nbsp;Tel:" + dr["YX_LyTel"].ToString() + "&nbsp;&nbsp;联系地址:" + dr["YX_LyAddr"].ToString() + "</font>&nbsp;&nbsp;</td></tr><tr  bgcolor=#FBFBFB><td height=25 width=100>回复：<br>" + dr["YX_HFTime"].ToString() + "</td><td style='word-break:break-all' align=left> <font color=#FF9C00>" + dr["YX_HFContent"].ToString() + "</font></td></tr></table></td></tr> ";
             }
             strbody = strbody + "</Table>";
             Exsql.Open();
@@ -2217,7 +2220,7 @@ namespace DrabeTra
                 sqlrd = sqlcmd.ExecuteReader();
                 while (sqlrd.Read())
                 {
-                    str = str + "<td><img src=images/go.gif></td><td style='word-break:break-all' height=20 >&nbsp;&nbsp;<a href=Messages.aspx>" + CutVarchar(sqlrd["YX_LyTitle"].ToString(), fnum) + "</a></td><td>" + Convert.ToDateTime(sqlrd["YX_LyTime"]).ToShortDateString() + "</td>";
+                    str = str + "<td><img src=images/go.gif></td><td style='word-break:break-all' height=20 >&nbsp;&nbsp;<a href=Messages.aspx>" + HttpUtility.HtmlEncode(CutVarchar(sqlrd["YX_LyTitle"].ToString(), fnum)) + "</a></td><td>" + Convert.ToDateTime(sqlrd["YX_LyTime"]).ToShortDateString() + "</td>";
                     if (i % col == 0)
                     {
                         str = str + "<tr>";
@@ -2322,6 +2325,11 @@ namespace DrabeTra
                 {
                     HttpContext.Current.Response.Write("查询商品第三级类别时出错！" + e.Message);
                 }
+                if (sqlrd != null)
+                {
+                    sqlrd.Close();
+                }
+                Exsql.Close();
                 strbody = body;
             }
             else

@@ -1,7 +1,8 @@
 // Stand-in for System.Data.OleDb (the Jet OleDb provider), which Mono does not have.
 // Built into the site only off Windows; it hands the Jet SQL that the site sends on to
 // SQLite through Mono.Data.Sqlite: "select top N" becomes "limit N", and the parameters
-// ("?" or "@name") are bound by position, in the order they were added, as OleDb binds them.
+// ("?" or "@name") are bound by position, in the order they were added, as OleDb binds them,
+// and a string longer than its parameter's size is cut to that size, as OleDb sends it.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -102,6 +103,10 @@ namespace System.Data.OleDb
             {
                 SqliteParameter sp = new SqliteParameter();
                 sp.Value = p.Value ?? DBNull.Value;
+                if (p.Size > 0 && sp.Value is string && ((string)sp.Value).Length > p.Size)
+                {
+                    sp.Value = ((string)sp.Value).Substring(0, p.Size);
+                }
                 cmd.Parameters.Add(sp);
             }
             return cmd;
@@ -114,14 +119,16 @@ namespace System.Data.OleDb
     }
 
     /// <summary>
-    /// 参数：按加入的顺序绑定，名称不参与
+    /// 参数：按加入的顺序绑定，名称不参与；给了长度的字符串，像 OleDb 一样截到该长度
     /// </summary>
     public class OleDbParameter
     {
         public object Value;
+        internal int Size;
 
         public OleDbParameter(string name, OleDbType dataType, int size)
         {
+            Size = size;
         }
     }
 

@@ -53,8 +53,10 @@ namespace DrabeTra.Tests
         [Fact]
         public void GuestbookSummaryCutsShownMessagesAndLinksTheGuestbook()
         {
+            site.Sqlite("INSERT INTO YX_LY (YX_LyUser, YX_LyTitle, YX_LyContent, YX_LyTime) VALUES ('钱七', '好评', '他说\"很好\"', '2026-12-04 10:00:00');");
             string summary = Call("Hope_Vote&fontnum=4");
             Assert.Contains("href=\"YX_Vote.aspx\">上周买的</A>", summary);
+            Assert.Contains("<A title=\"他说&quot;很好&quot;\"", summary);
             Assert.DoesNotContain("这条留言不显示", summary);
         }
 
@@ -67,6 +69,7 @@ namespace DrabeTra.Tests
             Assert.Equal("Open", Call("Executesql&sql=update%20YX_Inves%20set%20YX_InvesName='物流'%20where%20YX_ID=2"));
             Assert.Equal("物流", site.Sqlite("select YX_InvesName from YX_Inves where YX_ID=2;"));
             Assert.Equal("2", Call("YX_Execint&sql=select%20count(*)%20from%20YX_Inves"));
+            Assert.Equal("40000", Call("YX_Execint&sql=select%2040000"));
             Assert.Equal("执行数据库操作错误", Call("Executesql&sql=selct%20nothing"));
         }
 

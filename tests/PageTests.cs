@@ -30,6 +30,7 @@ namespace DrabeTra.Tests
             Assert.Contains("商城开业大吉", home);
             Assert.Contains("测试手机", home);
             Assert.Contains("商城价:￥85元", home);
+            Assert.True(home.IndexOf("公司热点消息") < home.IndexOf("商城开业大吉"), "the latest news come first");
         }
 
         [Fact]
@@ -50,9 +51,15 @@ namespace DrabeTra.Tests
             Assert.Contains("商城开业大吉", all);
             Assert.Contains("行业热点消息", all);
             Assert.DoesNotContain("未审核的新闻", all);
+            Assert.True(all.IndexOf("公司热点消息") < all.IndexOf("商城开业大吉"), "the latest news come first");
             string one = site.Get("Show_ModeNews.aspx?ClassId=2").Body;
             Assert.Contains("行业热点消息", one);
             Assert.DoesNotContain("商城开业大吉", one);
+
+            site.Page("NewsKind.aspx", "{#Hope_PageNews*1,30,0,0,kind#}");
+            string paged = site.Get("NewsKind.aspx?kind=" + Uri.EscapeDataString("it's")).Body;
+            Assert.Contains("<a href='?startnum=1&kind=it%27s'>下一页</a>", paged);
+            Assert.DoesNotContain("it's", paged);
         }
 
         [Fact]
@@ -62,6 +69,16 @@ namespace DrabeTra.Tests
             Assert.Contains("留言成功", posted.Body);
             Assert.Equal("赵六|13900000000", site.Sqlite("select YX_LyUser, YX_LyTel from YX_LY where YX_LyTitle='何时发货';"));
             Assert.Contains("<b>请尽快发货</b>", site.Get("Messages.aspx").Body);
+
+            string subject = "关于<手机>的问题：请问下单以后大概几天能到";
+            string content = "<b>" + new string('长', 600);
+            site.Get("Messages.aspx", null, ("lyname", "<i>小明</i>"), ("lysubject", subject), ("content", content), ("lyemail", "xiaoming.zhang@example.com"), ("go", "1"));
+            Assert.Equal(subject + "|" + content + "|xiaoming.zhang@example.com", site.Sqlite("select YX_LyTitle, YX_LyContent, YX_LyEmail from YX_LY where YX_LyUser='<i>小明</i>';"));
+            string listed = site.Get("Messages.aspx").Body;
+            Assert.Contains("[&lt;i&gt;小明&lt;/i&gt;]", listed);
+            Assert.Contains("关于&lt;手机&gt;的问题", listed);
+            Assert.Contains("<b>" + new string('长', 197) + ".......</b>", listed);
+            Assert.Contains("关于&lt;手机&gt;的问题", site.Get("Default.aspx").Body);
 
             Reply empty = site.Get("Messages.aspx", null, ("lyname", "赵六"), ("lysubject", "空的内容"), ("content", ""), ("go", "1"));
             Assert.Contains("请填写完整信息！", empty.Body);
@@ -113,6 +130,9 @@ namespace DrabeTra.Tests
             Assert.Contains("测试手机", viewed);
             Assert.Contains("平板电脑", viewed);
             Assert.DoesNotContain("智能手表", viewed);
+
+            site.Page("ViewedOne.aspx", "{#Hope_PageShowPro*1,1,20#}");
+            Assert.Contains("共有记录3条", site.Get("ViewedOne.aspx?startnum=1", "showpro=1,2,3,").Body);
         }
 
         [Fact]
@@ -123,6 +143,16 @@ namespace DrabeTra.Tests
             Assert.Contains("<p class=\"notice\">元旦全场包邮</p>", page);
             Assert.DoesNotContain("{$Hope_User_Notice$}", page);
             Assert.Contains("{$Hope_User_Missing$}", page);
+        }
+
+        [Fact]
+        public void TwoTagsOnOneLineAreEachReplaced()
+        {
+            site.Page("TwoTags.aspx", "{#Hope_News*1,5,20,2,0,0#} {#Hope_HelpKind*4,20#}\n{$Hope_User_Notice$} {$Hope_User_Notice$}");
+            string page = site.Get("TwoTags.aspx").Body;
+            Assert.Contains("行业热点消息", page);
+            Assert.Contains("配送方式", page);
+            Assert.DoesNotContain("{$Hope_User_Notice$}", page);
         }
     }
 }

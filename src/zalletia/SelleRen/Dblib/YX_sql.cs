@@ -109,7 +109,7 @@ namespace DrabeTra
             }
         }
 
-        //执行数据库操作,返回一个int16类型的数据
+        //执行数据库操作,返回一个int类型的数据
         public int YX_Execint(string sql)
         {
 
@@ -119,7 +119,7 @@ namespace DrabeTra
             {
 
                 OleDbCommand cmd = new OleDbCommand(sql, con);
-                re = Convert.ToInt16(cmd.ExecuteScalar());
+                re = Convert.ToInt32(cmd.ExecuteScalar());
             }
             catch (Exception e)
             {
