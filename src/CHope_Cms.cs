@@ -65,6 +65,10 @@ namespace DrabeTra
         /// </summary>
         private YX_sql Exsql = new YX_sql();
         /// <summary>
+        /// 清理留言内容的HTML
+        /// </summary>
+        private static readonly HtmlSanitizer Sanitizer = new HtmlSanitizer();
+        /// <summary>
         /// 构造方法
         /// </summary>
         public SelleRen()
@@ -1032,7 +1036,7 @@ namespace DrabeTra
                     temp.Append("<TD><table width=100%><TR><TD height=22><IMG height=15 src=\"images/go.gif\" width=15><A title=\"" + HttpUtility.HtmlEncode(sdr["YX_LyContent"].ToString()) + "\"  style=\"COLOR: #444444; TEXT-DECORATION: none\"");
                     temp.Append("href=\"YX_Vote.aspx\">");
                     
-                    temp.Append(new HtmlSanitizer().Sanitize(newstr(sdr["YX_LyContent"].ToString(), fontnum)) + "</A></TD></TR> ");
+                    temp.Append(Sanitizer.Sanitize(newstr(sdr["YX_LyContent"].ToString(), fontnum)) + "</A></TD></TR> ");
                     temp.Append("<TR><TD class=td_margin1 height=1><IMG height=1 src=\"images/x.gif\" width=197></TD></TR></table></TD>");
                     if (num % col == 0)
                     {
@@ -1895,7 +1899,7 @@ namespace DrabeTra
             Exsql.Close();
             foreach (System.Data.DataRow dr in ds.Tables["mess"].Rows)
             {
-                strbody = strbody + "<tr><td><table border=1 bordercolor=#FFFFFF cellpadding=0 cellspacing=0  width=100%><tr bgcolor=#4B6EB5><td height=25 width=100 bgcolor=#FFCB7D><font color=#000000>客户留言：</font></td><td width=650 align=left bgcolor=#FFCB7D><font color=#000000>[" + HttpUtility.HtmlEncode(dr["YX_LyUser"].ToString()) + "]</font>&nbsp;<font color=#000000>于&nbsp;" + dr["YX_LyTime"].ToString() + "&nbsp;的留言</font> <a href=\"#Vote\"> [我要留言]</a></td></tr><tr bgcolor=#F8F9F7><td height=25 width=100>主题：</td><td style='word-break:break-all' align=left><font color=#666666>" + HttpUtility.HtmlEncode(dr["YX_LyTitle"].ToString()) + "</font></td></tr><tr bgcolor=#FBFBFB><td width=100 height=25 >内容：</td><td style='word-break:break-all' align=left><font color=#666666>" + new HtmlSanitizer().Sanitize(CutVarchar(dr["YX_LyContent"].ToString(), num)) + "</font></td></tr><tr bgcolor=#F9F9F9><td style='word-break:break-all' colspan=2 align=right height=20><font color=#666666>Emial:<a href='mailto:" + dr["YX_LyEmail"].ToString() + "'>" + dr["YX_LyEmail"].ToString() + "</a>&nbsp;&nbsp;QQ:" + dr["YX_LyQQ"].ToString() + "&nbsp;&nbsp;Tel:" + dr["YX_LyTel"].ToString() + "&nbsp;&nbsp;联系地址:" + dr["YX_LyAddr"].ToString() + "</font>&nbsp;&nbsp;</td></tr><tr  bgcolor=#FBFBFB><td height=25 width=100>回复：<br>" + dr["YX_HFTime"].ToString() + "</td><td style='word-break:break-all' align=left> <font color=#FF9C00>" + dr["YX_HFContent"].ToString() + "</font></td></tr></table></td></tr> ";
+                strbody = strbody + "<tr><td><table border=1 bordercolor=#FFFFFF cellpadding=0 cellspacing=0  width=100%><tr bgcolor=#4B6EB5><td height=25 width=100 bgcolor=#FFCB7D><font color=#000000>客户留言：</font></td><td width=650 align=left bgcolor=#FFCB7D><font color=#000000>[" + HttpUtility.HtmlEncode(dr["YX_LyUser"].ToString()) + "]</font>&nbsp;<font color=#000000>于&nbsp;" + dr["YX_LyTime"].ToString() + "&nbsp;的留言</font> <a href=\"#Vote\"> [我要留言]</a></td></tr><tr bgcolor=#F8F9F7><td height=25 width=100>主题：</td><td style='word-break:break-all' align=left><font color=#666666>" + HttpUtility.HtmlEncode(dr["YX_LyTitle"].ToString()) + "</font></td></tr><tr bgcolor=#FBFBFB><td width=100 height=25 >内容：</td><td style='word-break:break-all' align=left><font color=#666666>" + Sanitizer.Sanitize(CutVarchar(dr["YX_LyContent"].ToString(), num)) + "</font></td></tr><tr bgcolor=#F9F9F9><td style='word-break:break-all' colspan=2 align=right height=20><font color=#666666>Emial:<a href='mailto:" + dr["YX_LyEmail"].ToString() + "'>" + dr["YX_LyEmail"].ToString() + "</a>&nbsp;&nbsp;QQ:" + dr["YX_LyQQ"].ToString() + "&nbsp;&nbsp;Tel:" + dr["YX_LyTel"].ToString() + "&nbsp;&nbsp;联系地址:" + dr["YX_LyAddr"].ToString() + "</font>&nbsp;&nbsp;</td></tr><tr  bgcolor=#FBFBFB><td height=25 width=100>回复：<br>" + dr["YX_HFTime"].ToString() + "</td><td style='word-break:break-all' align=left> <font color=#FF9C00>" + dr["YX_HFContent"].ToString() + "</font></td></tr></table></td></tr> ";
             }
             strbody = strbody + "</Table>";
             Exsql.Open();
