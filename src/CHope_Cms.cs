@@ -10,7 +10,7 @@ using Ganss.Xss;
 
 namespace DrabeTra
 {
-    public class SelleRen
+    public class CHope_Cms
     {
         /// <summary>
         /// 标题
@@ -71,7 +71,7 @@ namespace DrabeTra
         /// <summary>
         /// 构造方法
         /// </summary>
-        public SelleRen()
+        public CHope_Cms()
         {
             Exsql.Open();
             string sql = "select * from YX_WebInfo";

@@ -16,7 +16,7 @@ namespace DrabeTra
         {
             StringWriter template = new StringWriter();
             base.Render(new HtmlTextWriter(template));
-            SelleRen cms = new SelleRen();
+            CHope_Cms cms = new CHope_Cms();
             if (Request["ClassId"] != null)
             {
                 cms._ClassID = Convert.ToInt32(Request["ClassId"]);

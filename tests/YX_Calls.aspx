@@ -12,26 +12,26 @@
             switch (Request["call"])
             {
                 case "UpdateUser":
-                    SelleRen.UpdateUser(Convert.ToInt32(Request["nums"]), Request["time"], Request["user"]);
+                    CHope_Cms.UpdateUser(Convert.ToInt32(Request["nums"]), Request["time"], Request["user"]);
                     break;
                 case "SetAspx":
-                    new SelleRen().SetAspx(new StringBuilder(Request["text"]), Server.MapPath("~/App_Data/") + Request["file"]);
+                    new CHope_Cms().SetAspx(new StringBuilder(Request["text"]), Server.MapPath("~/App_Data/") + Request["file"]);
                     break;
                 case "Show_Msg":
                     if (Request.QueryString["url"] == null)
                     {
-                        SelleRen.Show_Msg(Request["msg"]);
+                        CHope_Cms.Show_Msg(Request["msg"]);
                     }
                     else
                     {
-                        SelleRen.Show_Msg(Request["msg"], Request["url"]);
+                        CHope_Cms.Show_Msg(Request["msg"], Request["url"]);
                     }
                     break;
                 case "GetMob":
-                    Response.Write(new SelleRen().GetMob(Request["sql"]));
+                    Response.Write(new CHope_Cms().GetMob(Request["sql"]));
                     break;
                 case "Hope_Vote":
-                    Response.Write(new SelleRen().Hope_Vote(1, 5, Convert.ToInt32(Request["fontnum"])));
+                    Response.Write(new CHope_Cms().Hope_Vote(1, 5, Convert.ToInt32(Request["fontnum"])));
                     break;
                 case "Re_dr":
                     db.Open();
@@ -69,7 +69,7 @@
                         }
                         Session["myCartTable"] = cart;
                     }
-                    Response.Write(new SelleRen().GetStaticTag("{$Hope_Login$}"));
+                    Response.Write(new CHope_Cms().GetStaticTag("{$Hope_Login$}"));
                     break;
             }
         }
