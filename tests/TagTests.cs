@@ -3,14 +3,15 @@ using Xunit;
 namespace DrabeTra.Tests
 {
     /// <summary>
-    /// The four slips in CHope_Cms.cs that gave wrong results.
+    /// Tags that read their arguments and columns: a news box's class and hot flag, the search's page size
+    /// and description length, the friend links, and the recently viewed box on a first visit.
     /// </summary>
     [Collection("site")]
-    public class SlipTests
+    public class TagTests
     {
         private readonly SiteFixture site;
 
-        public SlipTests(SiteFixture site)
+        public TagTests(SiteFixture site)
         {
             this.site = site;
         }
