@@ -1311,8 +1311,7 @@ namespace DrabeTra
                             if (HttpContext.Current.Session["myCartTable"] != null)
                             {
                                 int cartNum = 0;
-                                DataTable myCartTable = new DataTable("nowCartTable3");
-                                myCartTable = (DataTable)HttpContext.Current.Session["myCartTable"];
+                                DataTable myCartTable = (DataTable)HttpContext.Current.Session["myCartTable"];
                                 if (myCartTable.Rows.Count > 0)
                                 {
                                     for (int i = 0; i <= myCartTable.Rows.Count - 1; i++)
